@@ -33,9 +33,8 @@ public class WallMove : MonoBehaviour
             }
         }
 
-        // Parses the distance label, so that text must stay a number or this throws; speeds up
-        // past 20.
-        if(int.Parse(txtScore.text) > 20)
+        // Reads the distance label, the float distance that CharJump writes; speeds up past 20.
+        if(float.Parse(txtScore.text) > 20)
         {
             speed += 0.2f * Time.deltaTime;
         }
@@ -48,19 +47,17 @@ public class WallMove : MonoBehaviour
         if (wall1.transform.position.x <= -13f)
         {
             Destroy(wall1);
-            // Random.Range with ints excludes the max, so only the first two prefabs are ever
-            // chosen.
-            wall1 = Instantiate(wallArray[Random.Range(0, 2)], new Vector3(15, Random.Range(-5, -8)), Quaternion.identity);
+            wall1 = Instantiate(wallArray[Random.Range(0, wallArray.Length)], new Vector3(15, Random.Range(-5, -8)), Quaternion.identity);
         }
         if(wall2.transform.position.x <= -13f)
         {
             Destroy(wall2);
-            wall2 = Instantiate(wallArray[Random.Range(0, 2)], new Vector3(15, Random.Range(-5, -8)), Quaternion.identity);
+            wall2 = Instantiate(wallArray[Random.Range(0, wallArray.Length)], new Vector3(15, Random.Range(-5, -8)), Quaternion.identity);
         }
         if (wall3.transform.position.x <= -13f)
         {
             Destroy(wall3);
-            wall3 = Instantiate(wallArray[Random.Range(0, 2)], new Vector3(15, Random.Range(-5, -8)), Quaternion.identity);
+            wall3 = Instantiate(wallArray[Random.Range(0, wallArray.Length)], new Vector3(15, Random.Range(-5, -8)), Quaternion.identity);
         }
 
     }
