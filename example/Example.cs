@@ -41,6 +41,7 @@ public static class Example
         var player = body.AddComponent<CharJump>();
         (player.jumpHeight, player.txtDis, player.txtCoin, player.losePanel) = (8, distance, coins, losePanel);
         player.bloodSlider = new GameObject().AddComponent<Slider>();
+        player.bloodSlider.value = 100;
         var background = new GameObject();
         background.AddComponent<Renderer>();
         background.AddComponent<BgScroll>();
