@@ -61,6 +61,7 @@ public static class Example
         for (int i = 0; i < count; i++)
         {
             Time.deltaTime = Time.timeScale / 60;
+            started.RemoveWhere(g => g == null);
             var active = GameObject.scene.Where(g => g.activeSelf).ToList();
             foreach (var g in active) if (started.Add(g)) g.SendMessage("Start");
             contacts?.Invoke();
