@@ -55,15 +55,16 @@ public static class Example
         Thing("Die", 20, -8);
     }
 
-    // Frames of 1/60 s on active objects: Start once before the first Update, contacts, Update.
+    // Frames of 1/60 s on active objects: Start once before any Update or click, contacts, Update.
     public static void Frames(int count, Action contacts = null)
     {
-        for (int i = 0; i < count; i++)
+        for (int i = 0; ; i++)
         {
-            Time.deltaTime = Time.timeScale / 60;
             started.RemoveWhere(g => g == null);
             var active = GameObject.scene.Where(g => g.activeSelf).ToList();
             foreach (var g in active) if (started.Add(g)) g.SendMessage("Start");
+            if (i >= count) return;
+            Time.deltaTime = Time.timeScale / 60;
             contacts?.Invoke();
             contacts = null;
             foreach (var g in active) g.SendMessage("Update");
@@ -104,6 +105,7 @@ public static class Example
                 Frames(count);
                 break;
         }
+        Frames(0);
         (var player, lose, pause) = (Find<CharJump>(), Find<LoseScripts>(), Find<PauseScr>());
         if (player == null) return $"{SceneManager.activeScene} time {Time.timeScale}";
         var walls = Find<WallMove>();

@@ -103,6 +103,7 @@ public class JobTests
         StartLevel1();
         var pause = Find<PauseScr>();
         Run("pause");
+        Frames(1);
         Equal((0f, true), (Time.timeScale, pause.pausePanel.activeSelf));
         Run("pause");
         Equal((1f, false), (Time.timeScale, pause.pausePanel.activeSelf));
